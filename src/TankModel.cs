@@ -125,7 +125,7 @@ namespace TankGame
                     e.Projection = projection;
                     // Bone transforms come first so each mesh sits correctly inside its model
                     // before the part transform is applied.
-                    e.World = world * matAbs[mesh.ParentBone.Index];
+                    e.World = matAbs[mesh.ParentBone.Index] * world;
                 }
 
                 mesh.Draw();
