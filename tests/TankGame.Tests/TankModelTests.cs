@@ -14,14 +14,14 @@ namespace TankGame.Tests
                 tank.Update(new GameTime(), new KeyboardState(keys));
         }
 
-        T Field<T>(string name)
+        Matrix Transform(string name)
         {
-            return (T)typeof(TankModel).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(tank);
+            return (Matrix)typeof(TankModel).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(tank);
         }
 
-        Matrix Body { get { return Field<Matrix>("tankBodyTransform"); } }
-        Matrix Turret { get { return Field<Matrix>("tankTurretTransform"); } }
-        Matrix Barrel { get { return Field<Matrix>("tankBarrelTransform"); } }
+        Matrix Body { get { return Transform("tankBodyTransform"); } }
+        Matrix Turret { get { return Transform("tankTurretTransform"); } }
+        Matrix Barrel { get { return Transform("tankBarrelTransform"); } }
 
         static void Near(Matrix expected, Matrix actual)
         {
