@@ -26,7 +26,7 @@ namespace TankGame
         Vector3 Position;
         //设置偏航和俯仰们们们们们们们
         float tankBodyYaw;
-        float tankTurrentYaw;
+        float tankTurretYaw;
         float tankBarrelPitch;
 
         public TankModel(Model body,Model turret,Model barrel,Texture2D texture)
@@ -39,7 +39,7 @@ namespace TankGame
             tankTurretTransform = Matrix.Identity;
             tankBarrelTransform = Matrix.Identity;
             tankBodyYaw = 0;
-            tankTurrentYaw = 0;
+            tankTurretYaw = 0;
             tankBarrelPitch = 0;
             Position = Vector3.Zero;
         }
@@ -63,10 +63,10 @@ namespace TankGame
                     tankBodyYaw -= MathHelper.ToRadians(0.2f); 
 
             if (keyboardState.IsKeyDown(Keys.PageUp))
-                tankTurrentYaw += MathHelper.ToRadians(0.5f);
+                tankTurretYaw += MathHelper.ToRadians(0.5f);
             else
                 if (keyboardState.IsKeyDown(Keys.PageDown))
-                    tankTurrentYaw -= MathHelper.ToRadians(0.5f); 
+                    tankTurretYaw -= MathHelper.ToRadians(0.5f); 
 
             if (keyboardState.IsKeyDown(Keys.Home))
                 tankBarrelPitch += MathHelper.ToRadians(0.5f);
@@ -76,11 +76,11 @@ namespace TankGame
 
             // Clamped after stepping, so the turret yaw stays within ±90° relative to the hull,
             // e.g. at 89.8° one more 0.5° step yields 90°.
-            if (tankTurrentYaw > MathHelper.ToRadians(90.0f))
-                tankTurrentYaw = MathHelper.ToRadians(90.0f);
+            if (tankTurretYaw > MathHelper.ToRadians(90.0f))
+                tankTurretYaw = MathHelper.ToRadians(90.0f);
             else
-                if (tankTurrentYaw < MathHelper.ToRadians(-90.0f))
-                    tankTurrentYaw = MathHelper.ToRadians(-90.0f);
+                if (tankTurretYaw < MathHelper.ToRadians(-90.0f))
+                    tankTurretYaw = MathHelper.ToRadians(-90.0f);
 
             // Barrel pitch limited to ±3°, reached after 6 presses of 0.5° each.
             if (tankBarrelPitch > MathHelper.ToRadians(3.0f))
@@ -94,7 +94,7 @@ namespace TankGame
             tankBodyTransform = Matrix.CreateRotationY(tankBodyYaw) * Matrix.CreateTranslation(Position);
             // Child times parent: the turret yaws in hull space, then inherits the hull's rotation
             // and position.
-            tankTurretTransform = Matrix.CreateRotationY(tankTurrentYaw) * tankBodyTransform;
+            tankTurretTransform = Matrix.CreateRotationY(tankTurretYaw) * tankBodyTransform;
             // Pitch is about Z, matching forward along X; it applies in turret space so elevation
             // follows the turret's heading.
             tankBarrelTransform = Matrix.CreateRotationZ(tankBarrelPitch) * tankTurretTransform; 
