@@ -58,7 +58,7 @@ namespace TankGame
             view = Matrix.CreateLookAt(new Vector3(0, 0, 500), Vector3.Zero, Vector3.Up);
             // Near plane 1 and far plane 1000; geometry farther than 1000 from the camera is
             // clipped, so driving too far away hides the tank.
-            projection = Matrix.CreatePerspectiveFieldOfView(MathHelper.Pi / 4, GraphicsDevice.Viewport.AspectRatio, 1, 1000);
+            projection = Matrix.CreatePerspectiveFieldOfView(MathHelper.PiOver4, GraphicsDevice.Viewport.AspectRatio, 1, 1000);
         }
         protected override void UnloadContent()
         {
